@@ -49,7 +49,7 @@ namespace OutlookAddIn2010.Class
         /// 用于获取重试次数
         /// </summary>
         [JsonIgnore]
-        public object OAuthLonginErrorInfo { get; set; }
+        public dynamic OAuthLonginErrorInfo { get; set; }
         /// <summary>
         /// 是否为查阅者
         /// </summary>

@@ -9,7 +9,6 @@ using OutlookAddIn2010.Class;
 using OutlookAddIn2010.Langeuage;
 using OutlookAddIn2010.Theme;
 using OutlookAddIn2010.Properties;
-using OutlookAddIn2010.Class.ConfigModel;
 
 namespace OutlookAddIn2010.Dialog
 {
