@@ -244,7 +244,7 @@ namespace OutlookAddIn2010.Theme
                     case "System.Windows.Forms.DataGridView":
                         ApplyTheme((DataGridView)child);
                         break;
-                    case "MailArchiverPlugin.Theme.RoundButton":
+                    case "OutlookAddIn2010.Theme.RoundButton":
                         ApplyTheme((RoundButton)child);
                         break;
                     case "System.Windows.Forms.Button":
