@@ -272,6 +272,8 @@ namespace OutlookAddIn2010.Class
                                 accNow.DataPattem = (string)dic["DataPattem"];
                             }
 
+                            bool changed = acc.IsInquirer != accNow.IsInquirer || acc.DataType != accNow.DataType || acc.DataPattem != accNow.DataPattem;
+
                             if (acc.IsInquirer != accNow.IsInquirer)
                             {
                                 if (accNow.IsInquirer)
@@ -306,9 +308,9 @@ namespace OutlookAddIn2010.Class
                                 acc.DataType = accNow.DataType;
                                 acc.DataPattem = accNow.DataPattem;
                             }
-                            // A re-login always reports PermissionChanged, even when none of the
-                            // branches above changed anything.
-                            loginStatus = LOGIN_STATUS.PermissionChanged;
+                            // PermissionChanged only when one of the branches above changed the
+                            // account; otherwise the caller's request goes on.
+                            loginStatus = changed ? LOGIN_STATUS.PermissionChanged : LOGIN_STATUS.LOGIN;
                         }
 
                         // 检索缓存目录

@@ -23,7 +23,8 @@ namespace OutlookAddIn2010.Dialog
 
         /// <summary>
         /// These keys are guaranteed present once the form loads. The three attachmentSize keys are
-        /// not in this list. They are added only when a search runs with a size entered.
+        /// not in this list. They are added only when a search runs with a size entered, and
+        /// removed when it runs with the size box empty.
         /// </summary>
         private string[] sKey = {"_search[advancedSearch][sender]",
                                 "_search[advancedSearch][recipient]",
@@ -231,7 +232,7 @@ namespace OutlookAddIn2010.Dialog
                 AdvancedContent["_search[advancedSearch][attachmentName]"] = attachmentNameTextBox.Text;
                 AdvancedContent["_search[advancedSearch][attachmentFileName]"] = "";
             }
-            // When the size box is empty, any size keys already stored are left as they were.
+            // When the size box is empty, the size keys are removed, so no size criterion is sent.
             if (attachmentSizeTextBox.Text != "")
             {
                 if (!AdvancedContent.ContainsKey("_search[advancedSearch][attachmentSize][size]"))
@@ -272,6 +273,12 @@ namespace OutlookAddIn2010.Dialog
                         AdvancedContent["_search[advancedSearch][attachmentSize][unit]"] = "mb";
                         break;
                 }
+            }
+            else
+            {
+                AdvancedContent.Remove("_search[advancedSearch][attachmentSize][size]");
+                AdvancedContent.Remove("_search[advancedSearch][attachmentSize][than]");
+                AdvancedContent.Remove("_search[advancedSearch][attachmentSize][unit]");
             }
             
             //请求刷新列表
