@@ -29,6 +29,8 @@ namespace OutlookAddIn2010.Tests
         static TestEnv()
         {
             Environment.SetEnvironmentVariable("AppData", Path.Combine(Root, "AppData"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "local"));
             Environment.SetEnvironmentVariable("OUTLOOK_PROFILE", Path.Combine(Root, "Profile"));
             AddIn = new ThisAddIn(new Microsoft.Office.Tools.Outlook.Factory(), new Microsoft.Office.Interop.Outlook.Application());
             var ui = new Thread(() =>
