@@ -476,6 +476,7 @@ namespace OutlookAddIn2010
             this.ToolPanel.Controls.Add(this.FilterPanel);
             this.ToolPanel.Controls.Add(this.SaveAsPSTButton);
             this.ToolPanel.Controls.Add(this.Download_ALL_PST_Button);
+            this.ToolPanel.AutoSize = true;
             this.ToolPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this.ToolPanel.Name = "ToolPanel";
             this.ToolPanel.Padding = new System.Windows.Forms.Padding(5, 0, 5, 0);
@@ -543,6 +544,7 @@ namespace OutlookAddIn2010
             this.SearchPanel.Controls.Add(this.SearchButton);
             this.SearchPanel.Controls.Add(this.AdvancedSearchButton);
             this.SearchPanel.Controls.Add(this.ClearButton);
+            this.SearchPanel.AutoSize = true;
             this.SearchPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this.SearchPanel.Name = "SearchPanel";
             this.SearchPanel.Padding = new System.Windows.Forms.Padding(5, 6, 5, 0);
@@ -605,9 +607,9 @@ namespace OutlookAddIn2010
             // 
             // KeywordTextBox
             // 
-            this.KeywordTextBox.Margin = new System.Windows.Forms.Padding(10, 3, 3, 0);
+            this.KeywordTextBox.Margin = new System.Windows.Forms.Padding(6, 3, 3, 0);
             this.KeywordTextBox.Name = "KeywordTextBox";
-            this.KeywordTextBox.Size = new System.Drawing.Size(200, 21);
+            this.KeywordTextBox.Size = new System.Drawing.Size(150, 21);
             this.KeywordTextBox.TabIndex = 4;
             this.KeywordTextBox.TextChanged += new System.EventHandler(this.KeywordTextBox_TextChanged);
             this.KeywordTextBox.Enter += new System.EventHandler(this.KeywordTextBox_Enter);

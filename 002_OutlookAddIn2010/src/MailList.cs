@@ -62,6 +62,7 @@ namespace OutlookAddIn2010
             ((List<string>)LoginTypeButton.Tag).Add("active");
             LoginTypeButton.BackgroundImage = Resources.top_1;
             OAuthLoginTypeButton.BackgroundImage = Resources.top_2;
+            LoginTypeButton_Click(LoginTypeButton, EventArgs.Empty);
             quiet = true;
             QuickSetComboBox.SelectedIndex = 2;
             SetDates(2);
@@ -104,7 +105,7 @@ namespace OutlookAddIn2010
         /// <summary>
         /// Shows a dialog over the window, then closes the window if the server moved meanwhile.
         /// </summary>
-        private void Modal(Form form)
+        private void ShowOver(Form form)
         {
             busy++;
             try
@@ -141,7 +142,7 @@ namespace OutlookAddIn2010
                 close();
             }))
             {
-                Modal(form);
+                ShowOver(form);
             }
         }
 
@@ -261,6 +262,8 @@ namespace OutlookAddIn2010
         {
             PasswordLoginPanel.Visible = sender == LoginTypeButton;
             OAuthLoginPanel.Visible = sender == OAuthLoginTypeButton;
+            LoginTypeButton.Font = new Font(Font, sender == LoginTypeButton ? FontStyle.Bold : FontStyle.Regular);
+            OAuthLoginTypeButton.Font = new Font(Font, sender == OAuthLoginTypeButton ? FontStyle.Bold : FontStyle.Regular);
         }
 
         /// <summary>The server part of the account: host, port and the URL built from them.</summary>
@@ -353,7 +356,7 @@ namespace OutlookAddIn2010
         /// </summary>
         private static string RunOAuth(string url)
         {
-            var info = new ProcessStartInfo(Config.Default.OAUTH_EXE, $"\"{url}\"")
+            var info = new ProcessStartInfo(Path.GetFullPath(Config.Default.OAUTH_EXE), $"\"{url}\"")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
@@ -553,7 +556,7 @@ namespace OutlookAddIn2010
             var search = false;
             using (var form = new AdvancedSearchForm(content, advancedContent, () => search = true))
             {
-                Modal(form);
+                ShowOver(form);
             }
             if (search && !IsDisposed)
             {
@@ -758,7 +761,7 @@ namespace OutlookAddIn2010
                     uc.UpdateIsAskImportDir(ask);
                 }))
                 {
-                    Modal(form);
+                    ShowOver(form);
                 }
                 if (path == null || IsDisposed)
                 {
@@ -794,7 +797,7 @@ namespace OutlookAddIn2010
         {
             using (var form = new OutlookSaveFolderForm(uc, path => uc.UpdateFolder(path)))
             {
-                Modal(form);
+                ShowOver(form);
             }
         }
         #endregion
