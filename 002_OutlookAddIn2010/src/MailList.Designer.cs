@@ -574,7 +574,6 @@ namespace OutlookAddIn2010
             this.StartDateTimePicker.Name = "StartDateTimePicker";
             this.StartDateTimePicker.Size = new System.Drawing.Size(105, 21);
             this.StartDateTimePicker.TabIndex = 1;
-            this.StartDateTimePicker.ValueChanged += new System.EventHandler(this.DateTimePicker_ValueChanged);
             // 
             // DateToLabel
             // 
@@ -591,7 +590,6 @@ namespace OutlookAddIn2010
             this.EndDateTimePicker.Name = "EndDateTimePicker";
             this.EndDateTimePicker.Size = new System.Drawing.Size(105, 21);
             this.EndDateTimePicker.TabIndex = 2;
-            this.EndDateTimePicker.ValueChanged += new System.EventHandler(this.DateTimePicker_ValueChanged);
             // 
             // DateTypeComboBox
             // 

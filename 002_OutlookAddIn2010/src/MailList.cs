@@ -107,6 +107,9 @@ namespace OutlookAddIn2010
         /// </summary>
         private void ShowOver(Form form)
         {
+            // Mono leaves the other windows disabled when a dialog is disposed rather than closed,
+            // as ProcessingForm is; those enabled before are enabled again.
+            var enabled = Application.OpenForms.Cast<Form>().Where(f => f.Enabled).ToList();
             busy++;
             try
             {
@@ -115,6 +118,10 @@ namespace OutlookAddIn2010
             finally
             {
                 busy--;
+                foreach (var other in enabled.Where(f => !f.IsDisposed && f != form))
+                {
+                    other.Enabled = true;
+                }
             }
             if (transferPending)
             {
@@ -505,7 +512,8 @@ namespace OutlookAddIn2010
             StartDateTimePicker.Value = starts[quickIndex];
         }
 
-        private void DateTimePicker_ValueChanged(object sender, EventArgs e)
+        /// <summary>The dates of the pickers into the list fields, where AdvancedSearchForm also reads them.</summary>
+        private void DatesToContent()
         {
             content["headerStartDate"] = StartDateTimePicker.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             content["headerEndDate"] = EndDateTimePicker.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
@@ -554,6 +562,7 @@ namespace OutlookAddIn2010
         private void AdvancedSearchButton_Click(object sender, EventArgs e)
         {
             var search = false;
+            DatesToContent();
             using (var form = new AdvancedSearchForm(content, advancedContent, () => search = true))
             {
                 ShowOver(form);
@@ -587,6 +596,7 @@ namespace OutlookAddIn2010
         private void LoadList()
         {
             var acc = uc.GetActiveAcc();
+            DatesToContent();
             content["page"] = page.ToString();
             content["rows"] = uc.PageLin.ToString();
             content["dateType"] = uc.DateType;
