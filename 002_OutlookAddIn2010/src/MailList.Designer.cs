@@ -421,7 +421,6 @@ namespace OutlookAddIn2010
             // 
             // PrevPageButton
             // 
-            this.PrevPageButton.Enabled = false;
             this.PrevPageButton.Name = "PrevPageButton";
             this.PrevPageButton.Size = new System.Drawing.Size(40, 25);
             this.PrevPageButton.TabIndex = 0;
@@ -437,7 +436,6 @@ namespace OutlookAddIn2010
             // 
             // NextPageButton
             // 
-            this.NextPageButton.Enabled = false;
             this.NextPageButton.Name = "NextPageButton";
             this.NextPageButton.Size = new System.Drawing.Size(40, 25);
             this.NextPageButton.TabIndex = 1;

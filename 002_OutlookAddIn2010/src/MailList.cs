@@ -63,6 +63,8 @@ namespace OutlookAddIn2010
             LoginTypeButton.BackgroundImage = Resources.top_1;
             OAuthLoginTypeButton.BackgroundImage = Resources.top_2;
             LoginTypeButton_Click(LoginTypeButton, EventArgs.Empty);
+            // Without their logo images the OAuth buttons keep a border, so that they read as buttons.
+            GoogleOAuthButton.FlatAppearance.BorderSize = Office365OAuthButton.FlatAppearance.BorderSize = 1;
             quiet = true;
             QuickSetComboBox.SelectedIndex = 2;
             SetDates(2);
@@ -626,7 +628,7 @@ namespace OutlookAddIn2010
             MailDataGridView.ClearSelection();
             page = result == null ? 1 : (int)result["page"];
             var total = result == null ? 0 : (int)result["total"];
-            PageLabel.Text = $"{page} / {total}";
+            PageLabel.Text = $"{(total == 0 ? 0 : page)} / {total}";
             PrevPageButton.Enabled = page > 1;
             NextPageButton.Enabled = page < total;
             Download_ALL_PST_Button.Visible = Download_ALL_PST_Button.Enabled = rows.Count > 0;

@@ -186,7 +186,8 @@ namespace OutlookAddIn2010.Tests
             TestEnv.Ui(() =>
             {
                 var w = Open();
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OAuth.exe"), Path.GetFullPath(Config.Default.OAUTH_EXE), true);
+                var helper = Path.GetFullPath(Config.Default.OAUTH_EXE);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OAuth.exe"), helper, true);
                 C<TextBox>(w, "HostTextBox").Text = "127.0.0.1";
                 C<TextBox>(w, "PortTextBox").Text = ServerFixture.Server.Port.ToString();
                 Click(w, "OAuthLoginTypeButton");
@@ -208,6 +209,7 @@ namespace OutlookAddIn2010.Tests
                 Click(w, "AccountItem0");
                 Assert.Equal($"{Lang.ErrorCode}: invalid_grant\nThe refresh token is not valid", TestEnv.Messages.Single());
                 Assert.True(C<Panel>(w, "LoginPanel").Visible);
+                File.Delete(helper);
                 w.Close();
             });
         }

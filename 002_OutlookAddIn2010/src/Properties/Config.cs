@@ -3,8 +3,9 @@ using System.Configuration;
 namespace OutlookAddIn2010.Properties
 {
     /// <summary>
-    /// Mono saves a setting that was never read as an empty value, which replaces its default
-    /// (the AES key and IV, the store name...) from then on; so every setting is read before a save.
+    /// Mono saves a setting still at its default as an empty value, which then replaces the
+    /// default (the AES key and IV, the store name...) at the next start; so every setting is
+    /// set to its own value before a save.
     /// </summary>
     internal sealed partial class Config
     {
@@ -14,7 +15,7 @@ namespace OutlookAddIn2010.Properties
             {
                 foreach (SettingsProperty property in Properties)
                 {
-                    _ = this[property.Name];
+                    this[property.Name] = this[property.Name];
                 }
             };
         }
