@@ -226,15 +226,12 @@ namespace OutlookAddIn2010.Properties {
             }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("3")]
         public int SearchDateRange {
             get {
                 return ((int)(this["SearchDateRange"]));
-            }
-            set {
-                this["SearchDateRange"] = value;
             }
         }
         
@@ -250,75 +247,57 @@ namespace OutlookAddIn2010.Properties {
             }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("1F2CAC848C19A59A00C348BED806D689")]
         public string AES_KEY {
             get {
                 return ((string)(this["AES_KEY"]));
             }
-            set {
-                this["AES_KEY"] = value;
-            }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("60FD25BB9100D47901ADE27B6EF8A261")]
         public string AES_IV {
             get {
                 return ((string)(this["AES_IV"]));
             }
-            set {
-                this["AES_IV"] = value;
-            }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("OUTLOOK")]
         public string MA_NUM {
             get {
                 return ((string)(this["MA_NUM"]));
             }
-            set {
-                this["MA_NUM"] = value;
-            }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("Mail Archive")]
         public string STORE_NAME {
             get {
                 return ((string)(this["STORE_NAME"]));
             }
-            set {
-                this["STORE_NAME"] = value;
-            }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("\\Zaldarix\\MailArchive\\MailArchive.pst")]
         public string STORE_DIR {
             get {
                 return ((string)(this["STORE_DIR"]));
             }
-            set {
-                this["STORE_DIR"] = value;
-            }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("Archive")]
         public string STORE_FOLDER {
             get {
                 return ((string)(this["STORE_FOLDER"]));
-            }
-            set {
-                this["STORE_FOLDER"] = value;
             }
         }
     }
