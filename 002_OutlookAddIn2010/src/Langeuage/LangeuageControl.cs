@@ -50,6 +50,8 @@ namespace OutlookAddIn2010.Langeuage
             // Forces Western Gregorian years for this culture. It must follow the assignment
             // above, since it edits the instance just set.
             Thread.CurrentThread.CurrentCulture.DateTimeFormat.Calendar = new GregorianCalendar(); 
+            // Timer threads (the import window's progress) start in this language too.
+            CultureInfo.DefaultThreadCurrentUICulture = Thread.CurrentThread.CurrentUICulture;
 
             OutlookAddIn2010.Class.MaLog.Log($"InitLanguage lang = {Config.Default.Lang}");
         }
@@ -69,6 +71,7 @@ namespace OutlookAddIn2010.Langeuage
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(lang);
                 Thread.CurrentThread.CurrentCulture = new CultureInfo(lang);
                 Thread.CurrentThread.CurrentCulture.DateTimeFormat.Calendar = new GregorianCalendar(); // 西角曆
+                CultureInfo.DefaultThreadCurrentUICulture = Thread.CurrentThread.CurrentUICulture;
 
                 // The ApplyResource overloads read this field, so it must be set before the walk
                 // and is cleared in the finally block.
