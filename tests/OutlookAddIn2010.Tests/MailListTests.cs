@@ -343,6 +343,25 @@ namespace OutlookAddIn2010.Tests
                 });
                 Click(w, "AdvancedSearchButton");
                 Assert.Equal(new[] { "Password policy update" }, Subjects(w));
+
+                // A size searched once and then emptied leaves no size criterion.
+                When<AdvancedSearchForm>(f =>
+                {
+                    C<TextBox>(f, "subjectTextBox").Text = "";
+                    C<TextBox>(f, "attachmentSizeTextBox").Text = "1";
+                    C<ComboBox>(f, "attachmentSizeUnitComboBox").SelectedIndex = 1;
+                    C<Button>(f, "searchButton").PerformClick();
+                });
+                Click(w, "AdvancedSearchButton");
+                Assert.Equal(new[] { "Quarterly report draft" }, Subjects(w));
+                When<AdvancedSearchForm>(f =>
+                {
+                    Assert.Equal("1", C<TextBox>(f, "attachmentSizeTextBox").Text);
+                    C<TextBox>(f, "attachmentSizeTextBox").Text = "";
+                    C<Button>(f, "searchButton").PerformClick();
+                });
+                Click(w, "AdvancedSearchButton");
+                Assert.Equal(5, Subjects(w).Length);
                 w.Close();
             });
         }
