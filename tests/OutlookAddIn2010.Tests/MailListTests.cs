@@ -242,20 +242,22 @@ namespace OutlookAddIn2010.Tests
             });
         }
 
-        [Fact]
-        public void LanguageIsSwitchedFromTheMenuAndSaved()
+        [Theory]
+        [InlineData("TraditionalChineseMenuItem", "zh-TW", "登入", "搜尋")]
+        [InlineData("SimplifiedChineseMenuItem", "zh-CN", "登录", "搜索")]
+        public void LanguageIsSwitchedFromTheMenuAndSaved(string item, string lang, string signIn, string search)
         {
             TestEnv.Ui(() =>
             {
                 var w = Open();
                 try
                 {
-                    Click(w, "TraditionalChineseMenuItem");
-                    Assert.Equal("zh-TW", Config.Default.Lang);
-                    Assert.Contains("\"Lang\":\"zh-TW\"", File.ReadAllText(Config.Default.AppConfig));
-                    Assert.NotEqual("Sign in", C<Button>(w, "LoginButton").Text);
+                    Click(w, item);
+                    Assert.Equal(lang, Config.Default.Lang);
+                    Assert.Contains($"\"Lang\":\"{lang}\"", File.ReadAllText(Config.Default.AppConfig));
+                    Assert.Equal(signIn, C<Button>(w, "LoginButton").Text);
+                    Assert.Equal(search, Lang.Search);
                     Assert.Equal(Lang.MailArchivePlugin, w.Text);
-                    Assert.NotEqual("Mail archive", w.Text);
                 }
                 finally
                 {
@@ -263,6 +265,35 @@ namespace OutlookAddIn2010.Tests
                 }
                 Assert.Equal("Sign in", C<Button>(w, "LoginButton").Text);
                 Assert.Equal("Mail archive", w.Text);
+                w.Close();
+            });
+        }
+
+        [Fact]
+        public void ChosenLanguageHoldsForTheNextWindowAndItsDialogs()
+        {
+            TestEnv.Ui(() =>
+            {
+                var w = List("alice@example.com", "alice123");
+                Click(w, "SimplifiedChineseMenuItem");
+                w.Close();
+                w = Open(false);
+                try
+                {
+                    Assert.Equal("搜索", C<Button>(w, "SearchButton").Text);
+                    string text = null;
+                    When<AdvancedSearchForm>(f =>
+                    {
+                        text = C<Button>(f, "searchButton").Text;
+                        f.Close();
+                    });
+                    Click(w, "AdvancedSearchButton");
+                    Assert.Equal("搜索", text);
+                }
+                finally
+                {
+                    Click(w, "EnglishMenuItem");
+                }
                 w.Close();
             });
         }
