@@ -272,7 +272,9 @@ namespace OutlookAddIn2010.Class
                                 accNow.DataPattem = (string)dic["DataPattem"];
                             }
 
-                            bool changed = acc.IsInquirer != accNow.IsInquirer || acc.DataType != accNow.DataType || acc.DataPattem != accNow.DataPattem;
+                            // PermissionChanged only when one of the branches below changes the
+                            // account; otherwise the caller's request goes on.
+                            loginStatus = LOGIN_STATUS.PermissionChanged;
 
                             if (acc.IsInquirer != accNow.IsInquirer)
                             {
@@ -308,9 +310,10 @@ namespace OutlookAddIn2010.Class
                                 acc.DataType = accNow.DataType;
                                 acc.DataPattem = accNow.DataPattem;
                             }
-                            // PermissionChanged only when one of the branches above changed the
-                            // account; otherwise the caller's request goes on.
-                            loginStatus = changed ? LOGIN_STATUS.PermissionChanged : LOGIN_STATUS.LOGIN;
+                            else
+                            {
+                                loginStatus = LOGIN_STATUS.LOGIN;
+                            }
                         }
 
                         // 检索缓存目录
