@@ -1,17 +1,17 @@
 using Installer;
 using Microsoft.Win32;
 using System;
-using System.Collections;
-using System.Configuration.Install;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace OutlookAddIn2010.Tests
 {
     /// <summary>
-    /// InstallHelp run as the Windows installer runs it: an InstallContext with the parameters, then
-    /// Install or Uninstall. The registry is Mono's, in a temporary folder; cmd.exe and certutil are
-    /// the stand-ins in stubs/bin, first on PATH, with their stores in a temporary folder.
+    /// InstallHelp run as the Windows installer runs it, through the installer host stand-in: an
+    /// InstallContext with the parameters, then Install or Uninstall. The registry is Mono's, in a
+    /// temporary folder; cmd.exe and certutil are the stand-ins in stubs/bin, first on PATH, with
+    /// their stores in a temporary folder.
     /// </summary>
     public class InstallerTests
     {
@@ -32,16 +32,8 @@ namespace OutlookAddIn2010.Tests
         {
             var certs = Path.Combine(Root, sid, "certs");
             Environment.SetEnvironmentVariable("CERTSTORE_DIR", certs);
-            var context = new InstallContext();
-            context.Parameters["sid"] = sid;
-            context.Parameters["company"] = "Zaldarix";
-            context.Parameters["ProductName"] = "MailArchive";
-            context.Parameters["OAuthDir"] = Path.Combine(Root, sid, "OAuth");
-            using (var installer = new InstallHelp { Context = context })
-            {
-                if (uninstall) installer.Uninstall(null);
-                else installer.Install(new Hashtable());
-            }
+            var args = new[] { "/sid=" + sid, "/company=Zaldarix", "/ProductName=MailArchive", "/OAuthDir=" + Path.Combine(Root, sid, "OAuth") };
+            InstallerHost.Program.Main(uninstall ? args.Concat(new[] { "/u" }).ToArray() : args);
             return certs;
         }
 
