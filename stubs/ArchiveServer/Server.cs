@@ -1,5 +1,6 @@
 // Stands in for the mail archive server that the add-in signs in to: sign-in (password, captcha, OAuth), roles, mail list, search and EML download, served over HTTP on 127.0.0.1 from a folder of .eml files.
 using MimeKit;
+using MimeKit.Utils;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -41,7 +42,7 @@ namespace ArchiveServer
     public class Mail
     {
         public string Uid, Mailbox, File, Subject, From, To, Body;
-        public DateTime Date;
+        public DateTime Date, Received;
         public bool Important;
         public List<Tuple<string, string, long>> Attachments = new List<Tuple<string, string, long>>();
 
@@ -57,6 +58,9 @@ namespace ArchiveServer
                 Date = msg.Date == DateTimeOffset.MinValue ? System.IO.File.GetLastWriteTime(file) : msg.Date.DateTime,
                 Important = msg.Importance == MessageImportance.High || msg.XPriority < XMessagePriority.Normal
             };
+            // The archive received the mail on the date of its first Received header, else of its Date header.
+            string received = msg.Headers[HeaderId.Received];
+            mail.Received = received != null && DateUtils.TryParse(received.Substring(received.LastIndexOf(';') + 1), out var at) ? at.DateTime : mail.Date;
             foreach (var part in msg.Attachments.OfType<MimePart>())
             {
                 using (var ms = new MemoryStream())
@@ -81,7 +85,7 @@ namespace ArchiveServer
     /// </summary>
     public class Server : IDisposable
     {
-        class Session { public string Account, Current, Xsrf; public Dictionary<string, string> Tokens = new Dictionary<string, string>(); }
+        class Session { public string Account, Xsrf; public Dictionary<string, string> Tokens = new Dictionary<string, string>(); }
         class Reply { public int Status = 200; public string Type = "application/json", Body = ""; }
 
         const string Cookie = "MASESSID", Adv = "_search[advancedSearch][";
@@ -95,6 +99,8 @@ namespace ArchiveServer
         readonly Dictionary<string, int> failures = new Dictionary<string, int>();
         readonly Dictionary<string, string> captchas = new Dictionary<string, string>();
         readonly Dictionary<string, string> refreshTokens = new Dictionary<string, string>();
+        /// <summary>The mailbox each inquirer chose to see, kept for the account beyond its sessions.</summary>
+        readonly Dictionary<string, string> shown = new Dictionary<string, string>();
 
         public string Url { get; }
         public int Port { get; }
@@ -129,6 +135,14 @@ namespace ArchiveServer
             }
             var server = new Server(int.Parse(args[0]), args[1], args.Length > 2 ? args[2] : null);
             Console.WriteLine("Mail archive server listening on " + server.Url + (server.TransferTo == null ? "" : ", transferring every request to " + server.TransferTo));
+            Console.WriteLine("Type 'expire' to end every session.");
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                if (line.Trim() != "expire") continue;
+                server.ExpireSessions();
+                Console.WriteLine("Every session has ended.");
+            }
             Thread.Sleep(Timeout.Infinite);
         }
 
@@ -140,7 +154,7 @@ namespace ArchiveServer
                 data = JsonConvert.DeserializeObject<Data>(File.ReadAllText(Path.Combine(dataDir, "users.json")));
                 mailboxes = Directory.GetDirectories(dataDir).Select(Path.GetFileName).OrderBy(d => d).ToList();
                 mails = mailboxes.SelectMany(b => Directory.GetFiles(Path.Combine(dataDir, b), "*.eml").Select(f => Mail.Load(b, f))).ToList();
-                sessions.Clear(); failures.Clear(); captchas.Clear(); refreshTokens.Clear();
+                sessions.Clear(); failures.Clear(); captchas.Clear(); refreshTokens.Clear(); shown.Clear();
                 TransferTo = transferAtStart;
             }
         }
@@ -230,7 +244,7 @@ namespace ArchiveServer
                 return Text(token);
             }
             if (method == "POST" && path == "/sources/load_id/0")
-                return user == null ? Fail("Not signed in") : Json(new JArray(Find(s, user, f).Select(m => new JObject { ["uid"] = m.Uid, ["subject"] = m.Subject })));
+                return user == null ? Fail("Not signed in") : Json(new JArray(Find(user, f).Select(m => new JObject { ["uid"] = m.Uid, ["subject"] = m.Subject })));
             if (method == "GET" && parts.Length == 5 && parts[1] == "source" && parts[3] == "check" && user != null)
             {
                 var mail = mails.FirstOrDefault(m => m.Uid == parts[2] && Permitted(user).Contains(m.Mailbox));
@@ -268,14 +282,14 @@ namespace ArchiveServer
                 case "login/changeFilter":
                     if (user == null || user.Data == null || Get(f, "data[type]") != "account" || !Permitted(user).Contains(Get(f, "data[pattem]")))
                         return Fail("No permission to show this mailbox");
-                    s.Current = Get(f, "data[pattem]");
+                    shown[user.Account] = Get(f, "data[pattem]");
                     return Ok();
                 case "maMail/loadBasicSettings":
                     return Json(new JObject { ["searchDateRange"] = data.SearchDateRange });
                 case "maMail/mailAction":
                     if (user == null) return Fail("Not signed in");
                     if (Get(f, "type") != "LOAD") return Fail("Unknown action");
-                    var found = Find(s, user, f).ToList();
+                    var found = Find(user, f).ToList();
                     int rows = int.TryParse(Get(f, "rows"), out int r) && r > 0 ? r : Math.Max(found.Count, 1);
                     int page = int.TryParse(Get(f, "page"), out int p) && p > 0 ? p : 1;
                     return Json(new JObject
@@ -324,18 +338,14 @@ namespace ArchiveServer
 
         Reply SignedIn(Session s, string account)
         {
-            if (s.Account != account)
-            {
-                s.Account = account;
-                s.Current = null;
-            }
+            s.Account = account;
             var user = data.Users.First(u => u.Account == account);
             var answer = new JObject { ["rs"] = "OK", ["account"] = account };
             if (user.Data != null)
             {
                 answer["filter"] = new JObject
                 {
-                    ["current"] = new JObject { ["type"] = "account", ["pattem"] = new JObject { ["account"] = Shown(s, user) } },
+                    ["current"] = new JObject { ["type"] = "account", ["pattem"] = new JObject { ["account"] = Shown(user) } },
                     ["data"] = new JObject { ["type"] = user.Data, ["pattem"] = user.Data == "E" ? string.Join(",", user.Mailboxes) : "" }
                 };
             }
@@ -374,23 +384,24 @@ namespace ArchiveServer
             return u.Data == null ? new List<string> { u.Mailbox ?? u.Account } : u.Data == "A" ? mailboxes : u.Mailboxes;
         }
 
-        /// <summary>The mailbox shown to the session; a mailbox no longer permitted falls back to the first permitted one.</summary>
-        string Shown(Session s, User u)
+        /// <summary>The mailbox shown to the account; a mailbox no longer permitted falls back to the first permitted one.</summary>
+        string Shown(User u)
         {
             var permitted = Permitted(u);
-            if (s.Current == null || !permitted.Contains(s.Current)) s.Current = permitted.FirstOrDefault() ?? "";
-            return s.Current;
+            if (!shown.TryGetValue(u.Account, out var box) || !permitted.Contains(box)) shown[u.Account] = box = permitted.FirstOrDefault() ?? "";
+            return box;
         }
 
-        /// <summary>The shown mailbox's mails that match the list fields, newest first.</summary>
-        IEnumerable<Mail> Find(Session s, User u, Dictionary<string, string> f)
+        /// <summary>The shown mailbox's mails that match the list fields, newest first by the chosen date type.</summary>
+        IEnumerable<Mail> Find(User u, Dictionary<string, string> f)
         {
-            string box = Shown(s, u);
+            string box = Shown(u);
+            Func<Mail, DateTime> date = m => Get(f, "dateType") == "receipt_date" ? m.Received : m.Date;
             var q = mails.Where(m => m.Mailbox == box);
             if (DateTime.TryParseExact(Get(f, "headerStartDate"), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var start))
-                q = q.Where(m => m.Date >= start);
+                q = q.Where(m => date(m) >= start);
             if (DateTime.TryParseExact(Get(f, "headerEndDate"), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var end))
-                q = q.Where(m => m.Date < end.AddDays(1));
+                q = q.Where(m => date(m) < end.AddDays(1));
             q = Has(q, Get(f, "_search[keyword]"), m => m.Subject + "\n" + m.From + "\n" + m.To + "\n" + m.Body);
             q = Has(q, Get(f, Adv + "sender]"), m => m.From);
             q = Has(q, Get(f, Adv + "recipient]"), m => m.To);
@@ -407,7 +418,7 @@ namespace ArchiveServer
                 bool less = Get(f, Adv + "attachmentSize][than]") == "<";
                 q = q.Where(m => m.Attachments.Any(a => less ? a.Item3 < limit : a.Item3 > limit));
             }
-            return q.OrderByDescending(m => m.Date);
+            return q.OrderByDescending(date);
         }
 
         static IEnumerable<Mail> Has(IEnumerable<Mail> q, string text, Func<Mail, string> field)
