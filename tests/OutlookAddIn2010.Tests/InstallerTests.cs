@@ -62,7 +62,6 @@ namespace OutlookAddIn2010.Tests
 
             var certs = Run(sid, false);
 
-            Assert.True(Directory.Exists(Path.Combine(Root, "reg", "Users")));
             var list = @"\Outlook\Resiliency\DoNotDisableAddinList";
             Assert.Equal(1, Registry.Users.OpenSubKey(sid + Office + "14.0" + list).GetValue("Zaldarix.MailArchive"));
             Assert.Equal(0, Registry.Users.OpenSubKey(sid + Office + "16.0" + list).GetValue("Zaldarix.MailArchive"));

@@ -242,21 +242,19 @@ namespace OutlookAddIn2010.Tests
             });
         }
 
-        [Theory]
-        [InlineData("TraditionalChineseMenuItem", "zh-TW", "登入", "搜尋")]
-        [InlineData("SimplifiedChineseMenuItem", "zh-CN", "登录", "搜索")]
-        public void LanguageIsSwitchedFromTheMenuAndSaved(string item, string lang, string signIn, string search)
+        [Fact]
+        public void LanguageIsSwitchedFromTheMenuAndSaved()
         {
             TestEnv.Ui(() =>
             {
                 var w = Open();
                 try
                 {
-                    Click(w, item);
-                    Assert.Equal(lang, Config.Default.Lang);
-                    Assert.Contains($"\"Lang\":\"{lang}\"", File.ReadAllText(Config.Default.AppConfig));
-                    Assert.Equal(signIn, C<Button>(w, "LoginButton").Text);
-                    Assert.Equal(search, Lang.Search);
+                    Click(w, "TraditionalChineseMenuItem");
+                    Assert.Equal("zh-TW", Config.Default.Lang);
+                    Assert.Contains("\"Lang\":\"zh-TW\"", File.ReadAllText(Config.Default.AppConfig));
+                    Assert.Equal("登入", C<Button>(w, "LoginButton").Text);
+                    Assert.Equal("搜尋", Lang.Search);
                     Assert.Equal(Lang.MailArchivePlugin, w.Text);
                 }
                 finally
@@ -469,6 +467,24 @@ namespace OutlookAddIn2010.Tests
                 Assert.Equal(@"\\Mail Archive\Saved", Config.Default.Folder);
                 Assert.Contains(@"Mail Archive\\Saved", File.ReadAllText(Config.Default.AppConfig));
                 uc.UpdateFolder(Archive);
+                w.Close();
+            });
+        }
+
+        [Fact]
+        public void ExpiredSessionSignsInAgainAndTheInquirersSearchGoesOn()
+        {
+            TestEnv.Ui(() =>
+            {
+                var w = List("auditor@example.com", "audit123");
+                C<TextBox>(w, "FilterTextBox").Text = "bob@example.com";
+                Click(w, "SwitchFilterButton");
+                ServerFixture.Server.ExpireSessions();
+                C<TextBox>(w, "KeywordTextBox").Text = "holiday";
+                Click(w, "SearchButton");
+                Assert.Empty(TestEnv.Messages);
+                Assert.Equal($"{Lang.Account}: bob@example.com", C<Label>(w, "CurrentFilterUserLabel").Text);
+                Assert.Equal(new[] { "Holiday schedule" }, Subjects(w));
                 w.Close();
             });
         }

@@ -39,9 +39,12 @@ namespace OutlookAddIn2010.Tests
                 Assert.Equal("helper", File.ReadAllText(Path.Combine(oauth, "OAuth.exe")));
                 Assert.False(File.Exists(Path.Combine(oauth, "OAuth.zip")));
 
+                // The second click of the same ribbon sets nothing up again.
                 var window = Application.OpenForms.OfType<MailList>().Single();
                 window.WindowState = FormWindowState.Minimized;
+                File.WriteAllText(Path.Combine(Main, "sys.config"), "ConnectionTimeout: 900\n");
                 ribbon.MaButton_OnClick(null);
+                Assert.Equal(300, Config.Default.ConnectionTimeout);
                 Assert.Same(window, Application.OpenForms.OfType<MailList>().Single());
                 Assert.Equal(FormWindowState.Normal, window.WindowState);
                 window.Close();
