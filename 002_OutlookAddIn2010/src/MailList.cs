@@ -198,8 +198,7 @@ namespace OutlookAddIn2010
             DateTypeComboBox.SelectedIndex = Math.Max(0, Array.IndexOf(DateTypes, uc.DateType));
             quiet = false;
             ResetFilter();
-            page = 1;
-            LoadList();
+            Reload();
         }
 
         /// <summary>
@@ -491,6 +490,7 @@ namespace OutlookAddIn2010
                 return;
             }
             uc.RemoveAcc(acc);
+            // GetInstance makes the first remaining account active.
             var next = UsersControl.GetInstance().GetActiveAcc();
             uc.Save();
             if (next != null)
