@@ -121,23 +121,22 @@ namespace Installer
             {
                 try
                 {
-                    var regOutlook = Registry.Users.OpenSubKey($@"{sid}\Software\Microsoft\Office\{ver}.0\Outlook", true);
-
-                    if (regOutlook == null) continue;
-
-                    var resiliency = regOutlook.OpenSubKey(@"Resiliency", true) ?? regOutlook.CreateSubKey(@"Resiliency");
-                    var donotDisableAddinList = resiliency.OpenSubKey(@"DoNotDisableAddinList", true) ??
-                                                resiliency.CreateSubKey(@"DoNotDisableAddinList");
-
-                    // An existing value is left as it is, so a value already set there is not
-                    // overwritten and reinstalling changes nothing.
-                    if (donotDisableAddinList.GetValue(appKey) == null)
+                    using (var regOutlook = Registry.Users.OpenSubKey($@"{sid}\Software\Microsoft\Office\{ver}.0\Outlook", true))
                     {
-                        donotDisableAddinList.SetValue(appKey, 1, RegistryValueKind.DWord);
-                    }
+                        if (regOutlook == null) continue;
 
-                    donotDisableAddinList.Close();
-                    resiliency.Close();
+                        using (var resiliency = regOutlook.OpenSubKey(@"Resiliency", true) ?? regOutlook.CreateSubKey(@"Resiliency"))
+                        using (var donotDisableAddinList = resiliency.OpenSubKey(@"DoNotDisableAddinList", true) ??
+                                                           resiliency.CreateSubKey(@"DoNotDisableAddinList"))
+                        {
+                            // An existing value is left as it is, so a value already set there is
+                            // not overwritten and reinstalling changes nothing.
+                            if (donotDisableAddinList.GetValue(appKey) == null)
+                            {
+                                donotDisableAddinList.SetValue(appKey, 1, RegistryValueKind.DWord);
+                            }
+                        }
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -240,13 +239,19 @@ namespace Installer
                 );
 
                 // This only reads and deletes nothing. It returns the data of the last value whose
-                // name ends with "{app}.vsto", and that data is then used as a subkey name under
-                // SolutionMetadata. It must run before the value-name deletions below remove that
-                // pointer.
+                // name ends with "\{app}.vsto" (else "/{app}.vsto"), and that data is then used as a
+                // subkey name under SolutionMetadata. The leading separator keeps another add-in
+                // such as "MyOutlookAddIn1.vsto" from matching. It must run before the value-name
+                // deletions below remove that pointer.
                 var regFile = DeleteRegSearchValue(
                     reg,
                     $@"{sid}\Software\Microsoft\VSTO\SolutionMetadata",
-                    $@"{app}.vsto",
+                    $@"\{app}.vsto",
+                    "EndsWith"
+                ) ?? DeleteRegSearchValue(
+                    reg,
+                    $@"{sid}\Software\Microsoft\VSTO\SolutionMetadata",
+                    $@"/{app}.vsto",
                     "EndsWith"
                 );
 
@@ -304,9 +309,10 @@ namespace Installer
                     Log(ex.StackTrace);
                 }
 
-                regKey.Close();
-                parentRkey.Close();
             }
+
+            regKey?.Close();
+            parentRkey?.Close();
         }
 
         private void DeleteRegKey_SearchName(RegistryKey registryKey, string regPath, string keyNameO, string keyNameValue, string option)

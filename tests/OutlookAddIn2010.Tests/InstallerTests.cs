@@ -95,9 +95,10 @@ namespace OutlookAddIn2010.Tests
             Key(sid + @"\Software\Microsoft\VSTA\Solutions\b", "ProductName", "Other.AddIn");
             Key(sid + Vsto + @"Security\Inclusion\a", "Url", "file:///C:/p/OutlookAddIn2013_2016.vsto");
             Key(sid + Vsto + @"Security\Inclusion\b", "Url", @"C:\p\MyOutlookAddIn1.vsto");
-            Key(sid + Vsto + @"SolutionMetadata", @"C:\p\Zaldarix.MailArchive.vsto", "{m1}", @"C:\p\Other.vsto", "{m2}");
+            Key(sid + Vsto + @"SolutionMetadata", @"C:\p\Zaldarix.MailArchive.vsto", "{m1}", @"C:\p\Other.vsto", "{m2}", @"C:\p\MyOutlookAddIn1.vsto", "{m3}");
             Key(sid + Vsto + @"SolutionMetadata\{m1}", "addInName", "Mail archive");
             Key(sid + Vsto + @"SolutionMetadata\{m2}", "addInName", "Other");
+            Key(sid + Vsto + @"SolutionMetadata\{m3}", "addInName", "My add-in");
 
             Run(sid, true);
 
@@ -121,6 +122,7 @@ namespace OutlookAddIn2010.Tests
             Assert.True(Exists(sid + Vsto + @"Security\Inclusion\b"));
             Assert.False(Exists(sid + Vsto + @"SolutionMetadata\{m1}"));
             Assert.True(Exists(sid + Vsto + @"SolutionMetadata\{m2}"));
+            Assert.True(Exists(sid + Vsto + @"SolutionMetadata\{m3}"));
             Assert.Empty(Directory.GetFiles(stores, "*", SearchOption.AllDirectories));
             Assert.False(Directory.Exists(Path.Combine(Root, sid, "OAuth")));
         }
