@@ -228,11 +228,20 @@ namespace OutlookAddIn2010
         {
             var zipFile = Config.Default.OAUTH_DIR + @"\OAuth.zip";
 
-            // The archive is deleted after extraction, so it unpacks only once. If extraction
-            // throws, for instance because a file already exists, the zip stays in place.
+            // The archive is deleted after extraction, so it unpacks only once. Files left from an
+            // earlier extraction are overwritten, so an archive placed again unpacks too. If
+            // extraction throws, the zip stays in place.
             if (File.Exists(zipFile))
             {                
-                ZipFile.ExtractToDirectory(zipFile, Config.Default.OAUTH_DIR);
+                using (var zip = ZipFile.OpenRead(zipFile))
+                {
+                    foreach (var entry in zip.Entries)
+                    {
+                        var file = Path.Combine(Config.Default.OAUTH_DIR, entry.FullName);
+                        Directory.CreateDirectory(Path.GetDirectoryName(file));
+                        if (entry.Name != "") entry.ExtractToFile(file, true);
+                    }
+                }
                 File.Delete(zipFile);
             }
         }

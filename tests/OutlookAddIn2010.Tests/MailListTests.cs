@@ -355,6 +355,16 @@ namespace OutlookAddIn2010.Tests
                 Assert.Equal("receipt_date", Config.Default.MailListDateType);
                 C<ComboBox>(w, "DateTypeComboBox").SelectedIndex = 0;
                 Assert.Empty(TestEnv.Messages);
+
+                // A load started while another waits cancels it: only the latest one's result arrives.
+                var acc = UsersControl.GetInstance().GetActiveAcc();
+                var none = new System.Collections.Generic.Dictionary<string, string>();
+                var results = 0;
+                var first = acc.LoadMailListDataAsync(none, none, r => results++, () => { });
+                var second = acc.LoadMailListDataAsync(none, none, r => results++, () => { });
+                TestEnv.WaitFor(() => first.IsCompleted && second.IsCompleted);
+                Assert.True(first.IsCanceled);
+                Assert.Equal(1, results);
                 w.Close();
             });
         }
@@ -372,6 +382,17 @@ namespace OutlookAddIn2010.Tests
                 });
                 Click(w, "AdvancedSearchButton");
                 Assert.Equal(new[] { "Password policy update" }, Subjects(w));
+
+                // An end on the 31st more than six months after the start pulls the start, and the end stays.
+                var range = new DateTime[2];
+                When<AdvancedSearchForm>(f =>
+                {
+                    C<DateTimePicker>(f, "EndDatePicker").Value = new DateTime(2027, 3, 31);
+                    range = new[] { C<DateTimePicker>(f, "StartDatePicker").Value.Date, C<DateTimePicker>(f, "EndDatePicker").Value.Date };
+                    f.Close();
+                });
+                Click(w, "AdvancedSearchButton");
+                Assert.Equal(new[] { new DateTime(2026, 9, 30), new DateTime(2027, 3, 31) }, range);
 
                 // A size searched once and then emptied leaves no size criterion.
                 When<AdvancedSearchForm>(f =>

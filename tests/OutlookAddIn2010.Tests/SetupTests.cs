@@ -23,8 +23,12 @@ namespace OutlookAddIn2010.Tests
                     File.WriteAllText(Path.Combine(log, DateTime.Today.AddDays(-i).ToString("yyyy_MM_dd") + ".log"), "");
                 File.WriteAllText(Path.Combine(Main, "sys.config"), "ConnectionTimeout: 120\n");
                 File.WriteAllText(Path.Combine(Main, "app.config"), "{\"MailListCount\":\"20\",\"IsAskImportDir\":\"True\",\"Lang\":\"en-US\"}");
-                using (var zip = ZipFile.Open(Path.Combine(oauth, "OAuth.zip"), ZipArchiveMode.Create))
-                    using (var writer = new StreamWriter(zip.CreateEntry("OAuth.exe").Open())) writer.Write("helper");
+                Action<string> placeZip = text =>
+                {
+                    using (var zip = ZipFile.Open(Path.Combine(oauth, "OAuth.zip"), ZipArchiveMode.Create))
+                        using (var writer = new StreamWriter(zip.CreateEntry("OAuth.exe").Open())) writer.Write(text);
+                };
+                placeZip("helper");
 
                 var ribbon = TestEnv.Ribbon();
                 ribbon.MaButton_OnClick(null);
@@ -49,10 +53,14 @@ namespace OutlookAddIn2010.Tests
                 Assert.Equal(FormWindowState.Normal, window.WindowState);
                 window.Close();
 
-                // A missing sys.config is written with 3600, which is kept.
+                // A missing sys.config is written with 3600, which is kept; an archive placed again
+                // replaces the helper unpacked before.
                 File.Delete(Path.Combine(Main, "sys.config"));
+                placeZip("helper 2");
                 TestEnv.Ribbon().MaButton_OnClick(null);
                 Assert.Equal(3600, Config.Default.ConnectionTimeout);
+                Assert.Equal("helper 2", File.ReadAllText(Path.Combine(oauth, "OAuth.exe")));
+                Assert.False(File.Exists(Path.Combine(oauth, "OAuth.zip")));
                 Application.OpenForms.OfType<MailList>().Single().Close();
             });
         }

@@ -182,9 +182,10 @@ namespace OutlookAddIn2010.Class
                 LoadMailListCancelTokenSource.Dispose();
                 LoadMailListCancelTokenSource = new CancellationTokenSource();
             }
+            var token = LoadMailListCancelTokenSource.Token;
             if (await Http.CheckOnline())
             {
-                cb(await Http.LoadMailListDataAsync(content, MailListAdvancedContent, LoadMailListCancelTokenSource.Token));
+                cb(await Http.LoadMailListDataAsync(content, MailListAdvancedContent, token));
             }
             else
             {
@@ -195,7 +196,7 @@ namespace OutlookAddIn2010.Class
                 switch (result)
                 {
                     case HttpBase.LOGIN_STATUS.LOGIN:
-                        cb(await Http.LoadMailListDataAsync(content, MailListAdvancedContent, LoadMailListCancelTokenSource.Token));
+                        cb(await Http.LoadMailListDataAsync(content, MailListAdvancedContent, token));
                         break;
                     case HttpBase.LOGIN_STATUS.PermissionChanged:
                         permissionChanged();
@@ -223,9 +224,10 @@ namespace OutlookAddIn2010.Class
                 SwitchRolesCancelTokenSource.Dispose();
                 SwitchRolesCancelTokenSource = new CancellationTokenSource();
             }
+            var token = SwitchRolesCancelTokenSource.Token;
             if (await Http.CheckOnline())
             {
-                cb(await Http.SwitchRolesAsync(type, pattem, SwitchRolesCancelTokenSource.Token));
+                cb(await Http.SwitchRolesAsync(type, pattem, token));
             }
             else
             {
@@ -233,7 +235,7 @@ namespace OutlookAddIn2010.Class
                 switch (result)
                 {
                     case HttpBase.LOGIN_STATUS.LOGIN:
-                        cb(await Http.SwitchRolesAsync(type, pattem, SwitchRolesCancelTokenSource.Token));
+                        cb(await Http.SwitchRolesAsync(type, pattem, token));
                         break;
                     case HttpBase.LOGIN_STATUS.PermissionChanged:
                         permissionChanged();
@@ -262,9 +264,10 @@ namespace OutlookAddIn2010.Class
                 LoadMailListIDsCancelTokenSource.Dispose();
                 LoadMailListIDsCancelTokenSource = new CancellationTokenSource();
             }
+            var token = LoadMailListIDsCancelTokenSource.Token;
             if (await Http.CheckOnline())
             {
-                cb(await Http.LoadMailListIDsAsync(content, MailListAdvancedContent, LoadMailListIDsCancelTokenSource.Token));
+                cb(await Http.LoadMailListIDsAsync(content, MailListAdvancedContent, token));
             }
             else
             {
@@ -272,7 +275,7 @@ namespace OutlookAddIn2010.Class
                 switch (result)
                 {
                     case HttpBase.LOGIN_STATUS.LOGIN:
-                        cb(await Http.LoadMailListIDsAsync(content, MailListAdvancedContent, LoadMailListIDsCancelTokenSource.Token));
+                        cb(await Http.LoadMailListIDsAsync(content, MailListAdvancedContent, token));
                         break;
                     case HttpBase.LOGIN_STATUS.PermissionChanged:
                         permissionChanged();

@@ -512,6 +512,11 @@ namespace OutlookAddIn2010.Class
 
                 return null;
             }
+            catch (PluginException.ServerTransferException)
+            {
+                // A transfer reaches DoLoginAsync, which reports SERVER_TRANSFORM.
+                throw;
+            }
             catch (Exception ex)
             {
                 MaLog.Log(ex.Message);
@@ -550,6 +555,10 @@ namespace OutlookAddIn2010.Class
                 }
 
                 return num;
+            }
+            catch (PluginException.ServerTransferException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
@@ -826,6 +835,8 @@ namespace OutlookAddIn2010.Class
                 {
                     // dispose managed state (managed objects).
                     component.Dispose();
+                    // The client disposes its handler chain, with its connections and cookies.
+                    http.Dispose();
                 }
 
                 disposed = true;

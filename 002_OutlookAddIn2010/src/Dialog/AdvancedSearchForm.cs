@@ -77,7 +77,7 @@ namespace OutlookAddIn2010.Dialog
         private Label StartDateLabel;
 
         [System.Runtime.InteropServices.DllImport("user32.dll")]
-        static extern long SendMessage(IntPtr hWnd, uint Msg, uint wParam, long lParam);
+        static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam);
         //窗体初始化
         public AdvancedSearchForm(Dictionary<string,string> content,Dictionary<string,string> advancedContent, Action searchCB)
         {
@@ -392,25 +392,26 @@ namespace OutlookAddIn2010.Dialog
             // Clicking the date label forwards a message straight to the picker's window handle,
             // so the label text acts as the way into the picker. Reading Handle creates the
             // picker's window if it doesn't exist yet.
-            SendMessage(this.StartDatePicker.Handle, 0x0104, 0x0028, 0);
+            SendMessage(this.StartDatePicker.Handle, 0x0104, (IntPtr)0x0028, IntPtr.Zero);
         }
 
         private void EndDateLabel_Click(object sender, EventArgs e)
         {
-            SendMessage(this.EndDatePicker.Handle, 0x0104, 0x0028, 0); 
+            SendMessage(this.EndDatePicker.Handle, 0x0104, (IntPtr)0x0028, IntPtr.Zero); 
 
         }
 
         /// <summary>
-        /// Keeps the range at most six months. If start plus six months falls before the end, the
-        /// end is pulled back to it. AddMonths clamps to the last day of a shorter month, so a
-        /// start on the 31st can give an end on the 28th, 29th or 30th.
+        /// Keeps the range at most six months. If the end minus six months falls after the start,
+        /// the end is pulled back to start plus six months. AddMonths clamps to the last day of a
+        /// shorter month, so a start on the 31st can give an end on the 28th, 29th or 30th. The
+        /// test is the end-side one, so a start that the end handler set is never out of range.
         /// </summary>
         private void StartDatePicker_ValueChanged(object sender, EventArgs e)
         {
             this.StartDateLabel.Text = this.StartDatePicker.Value.ToString("yyyy-MM-dd");
             var minDate = this.StartDatePicker.Value.AddMonths(6);
-            if (minDate.CompareTo(this.EndDatePicker.Value) < 0)
+            if (this.EndDatePicker.Value.AddMonths(-6).CompareTo(this.StartDatePicker.Value) > 0)
             {
                 // This assignment raises EndDatePicker_ValueChanged. There the end minus six
                 // months is never later than the new start, so the two handlers don't keep

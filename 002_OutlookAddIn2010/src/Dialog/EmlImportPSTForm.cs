@@ -86,7 +86,9 @@ namespace OutlookAddIn2010.Dialog
                 {
                     if (IsClosed || file == null)
                     {
-                        // The item still advances the bar so that the count can reach the maximum.
+                        // A file downloaded after a cancel is not imported, so it is removed. The
+                        // item still advances the bar so that the count can reach the maximum.
+                        if (file != null) System.IO.File.Delete(file);
                         DownloadCountProgressBar.Value++;
                     }
                     else

@@ -209,6 +209,7 @@ namespace OutlookAddIn2010.Dialog
 
         private void CancelSaveASButton_Click(object sender, EventArgs e)
         {
+            CancelcCB?.Invoke();
             Close();
         }
 

@@ -86,6 +86,9 @@ namespace OutlookAddIn2010.Langeuage
 
                 foreach (Control c in form.Controls)
                 {
+                    // Combo box items and grid columns placed on the form itself, as for children.
+                    if (c is ComboBox box) ApplyResource(box);
+                    else if (c is DataGridView grid) ApplyResource(grid);
                     ApplyResource(c);
                 }
 

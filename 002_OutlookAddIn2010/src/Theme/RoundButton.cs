@@ -54,6 +54,7 @@ namespace OutlookAddIn2010.Theme
                 DrawPen.Alignment = PenAlignment.Inset;
                 e.Graphics.DrawPath(DrawPen, GraphPath);
             }
+            GraphPath.Dispose();
         }
     }
 }
