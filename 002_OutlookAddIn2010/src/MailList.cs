@@ -190,11 +190,11 @@ namespace OutlookAddIn2010
             MailListPanel.Visible = true;
             BuildAccountMenu();
             quiet = true;
-            if (!PageComboBox.Items.Contains(uc.PageLin.ToString()))
+            if (!PageComboBox.Items.Contains(uc.PageLen.ToString()))
             {
-                PageComboBox.Items.Add(uc.PageLin.ToString());
+                PageComboBox.Items.Add(uc.PageLen.ToString());
             }
-            PageComboBox.SelectedItem = uc.PageLin.ToString();
+            PageComboBox.SelectedItem = uc.PageLen.ToString();
             DateTypeComboBox.SelectedIndex = Math.Max(0, Array.IndexOf(DateTypes, uc.DateType));
             quiet = false;
             ResetFilter();
@@ -419,7 +419,7 @@ namespace OutlookAddIn2010
                     SetCaptcha(captcha);
                     return;
                 case LOGIN_STATUS.LOGIN_OAUTH_FAILED:
-                    var info = (IDictionary<string, object>)acc.OAuthLonginErrorInfo;
+                    var info = (IDictionary<string, object>)acc.OAuthLoginErrorInfo;
                     info.TryGetValue("code", out object code);
                     info.TryGetValue("msg", out object msg);
                     MessageBox.Show($"{Lang.ErrorCode}: {code}\n{msg}");
@@ -544,7 +544,7 @@ namespace OutlookAddIn2010
         {
             if (!quiet)
             {
-                uc.UpdatePagLen(long.Parse((string)PageComboBox.SelectedItem));
+                uc.UpdatePageLen(long.Parse((string)PageComboBox.SelectedItem));
                 uc.Save();
                 Reload();
             }
@@ -600,7 +600,7 @@ namespace OutlookAddIn2010
             var acc = uc.GetActiveAcc();
             DatesToContent();
             content["page"] = page.ToString();
-            content["rows"] = uc.PageLin.ToString();
+            content["rows"] = uc.PageLen.ToString();
             content["dateType"] = uc.DateType;
             content["_search[keyword]"] = cueShown ? "" : KeywordTextBox.Text.Trim();
             JObject result = null;

@@ -201,8 +201,8 @@ namespace OutlookAddIn2010
 
         private void InitDir()
         {
-            // The user data goes under roaming AppData, in a folder named by Get_company.
-            Config.Default.MAIN_DIR = Environment.ExpandEnvironmentVariables($@"%AppData%\{Globals.ThisAddIn.Get_company}\MailArchive");
+            // The user data goes under roaming AppData, in a folder named after the company.
+            Config.Default.MAIN_DIR = Environment.ExpandEnvironmentVariables($@"%AppData%\{Globals.ThisAddIn.Company}\MailArchive");
 
             // Temp
             Config.Default.TMP_DIR = Path.GetTempPath() + @"Zaldarix\MailArchive";
@@ -261,7 +261,7 @@ namespace OutlookAddIn2010
                     using (var resourceReader = new StreamReader(asm.GetManifestResourceStream(resourceNames[i])))
                     {
                         if (resourceReader != null)
-                            return resourceReader.ReadToEnd().Replace("$COMPANY", Globals.ThisAddIn.Get_company);
+                            return resourceReader.ReadToEnd().Replace("$COMPANY", Globals.ThisAddIn.Company);
                     }
                 }
             }

@@ -27,7 +27,7 @@ namespace OutlookAddIn2010
         /// The company of the add-in's assembly. It names the user data folder and fills the
         /// ribbon's $COMPANY.
         /// </summary>
-        internal string Get_company => Assembly.GetExecutingAssembly().GetCustomAttribute<AssemblyCompanyAttribute>().Company;
+        internal string Company => Assembly.GetExecutingAssembly().GetCustomAttribute<AssemblyCompanyAttribute>().Company;
 
         protected override IRibbonExtensibility CreateRibbonExtensibilityObject()
         {

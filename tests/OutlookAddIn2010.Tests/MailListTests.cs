@@ -28,7 +28,7 @@ namespace OutlookAddIn2010.Tests
                 if (Config.Default.AppConfig != "")
                 {
                     var uc = UsersControl.GetInstance();
-                    foreach (var acc in uc.GetAccAccAccs()) uc.RemoveAcc(acc);
+                    foreach (var acc in uc.GetAccs()) uc.RemoveAcc(acc);
                     uc.Save();
                 }
                 TestEnv.Messages.Clear();
@@ -326,7 +326,7 @@ namespace OutlookAddIn2010.Tests
             TestEnv.Ui(() =>
             {
                 Open();
-                UsersControl.GetInstance().UpdatePagLen(2);
+                UsersControl.GetInstance().UpdatePageLen(2);
                 UsersControl.GetInstance().Save();
                 var w = List("alice@example.com", "alice123");
                 Assert.Equal(new[] { "Quarterly report draft", "Lunch on Friday?" }, Subjects(w));

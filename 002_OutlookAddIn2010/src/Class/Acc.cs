@@ -49,7 +49,7 @@ namespace OutlookAddIn2010.Class
         /// 用于获取重试次数
         /// </summary>
         [JsonIgnore]
-        public dynamic OAuthLonginErrorInfo { get; set; }
+        public dynamic OAuthLoginErrorInfo { get; set; }
         /// <summary>
         /// 是否为查阅者
         /// </summary>
@@ -98,7 +98,7 @@ namespace OutlookAddIn2010.Class
 
         /// <summary>
         /// The copy shares the same Http instance but gets its own FilterPattem dictionary.
-        /// Cancellation sources, Captcha, OAuthLonginErrorInfo, ApiVersion and SearchDateRange are
+        /// Cancellation sources, Captcha, OAuthLoginErrorInfo, ApiVersion and SearchDateRange are
         /// not copied.
         /// </summary>
         public Acc Clone()
@@ -291,11 +291,11 @@ namespace OutlookAddIn2010.Class
         /// <summary>
         /// No token source is used here, so downloads never cancel one another.
         /// </summary>
-        public async Task DownloadMaillAsync(string dir, string uid, Action<string> cb, Action permissionChanged)
+        public async Task DownloadMailAsync(string dir, string uid, Action<string> cb, Action permissionChanged)
         {
             if (await Http.CheckOnline())
             {
-                cb(await Http.DownloadMaillAsync(dir, uid));
+                cb(await Http.DownloadMailAsync(dir, uid));
             }
             else
             {
@@ -303,7 +303,7 @@ namespace OutlookAddIn2010.Class
                 switch (result)
                 {
                     case HttpBase.LOGIN_STATUS.LOGIN:
-                        cb(await Http.DownloadMaillAsync(dir, uid));
+                        cb(await Http.DownloadMailAsync(dir, uid));
                         break;
                     case HttpBase.LOGIN_STATUS.PermissionChanged:
                         permissionChanged();

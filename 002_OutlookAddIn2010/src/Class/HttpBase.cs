@@ -335,20 +335,20 @@ namespace OutlookAddIn2010.Class
                     }
 
                     // OAuth error details are filled only from the fields present. Callers must
-                    // allow code or msg to be absent on OAuthLonginErrorInfo.
+                    // allow code or msg to be absent on OAuthLoginErrorInfo.
                     if(acc.RefreshToken != null && result.Property("rs") != null && result["rs"].ToString() == "FAILED")
                     {
                         // Oauth login fail
-                        acc.OAuthLonginErrorInfo = new ExpandoObject();
+                        acc.OAuthLoginErrorInfo = new ExpandoObject();
 
                         if (result.Property("code") != null)
                         {
-                            acc.OAuthLonginErrorInfo.code = result["code"].ToString();
+                            acc.OAuthLoginErrorInfo.code = result["code"].ToString();
                         }
 
                         if(result.Property("msg") != null)
                         {
-                            acc.OAuthLonginErrorInfo.msg = result["msg"].ToString();
+                            acc.OAuthLoginErrorInfo.msg = result["msg"].ToString();
                         }
 
                         return LOGIN_STATUS.LOGIN_OAUTH_FAILED;
@@ -639,7 +639,7 @@ namespace OutlookAddIn2010.Class
             return false;
         }
 
-        #region Deap Search
+        #region Deep Search
         /// <summary>
         /// This posts only the caller's fields, with no api/runtype, to a separate endpoint. Only
         /// JSON parse failures are caught; request failures and cancellation propagate.
@@ -687,7 +687,7 @@ namespace OutlookAddIn2010.Class
         /// The download takes two steps. The check call returns a body that is inserted unchanged
         /// into the preview URL. Any failure returns null instead of a path.
         /// </summary>
-        internal async Task<string> DownloadMaillAsync(string dir, string uid)
+        internal async Task<string> DownloadMailAsync(string dir, string uid)
         {
             try
             {

@@ -43,7 +43,7 @@ namespace OutlookAddIn2010.Class
                 return Config.Default.Folder;
             }
         }
-        public long PageLin => Config.Default.MailListCount;
+        public long PageLen => Config.Default.MailListCount;
         public string DateType => Config.Default.MailListDateType;
         public bool HasAccount { set; get; }
         public string Active { set { Config.Default.Active = value; }get { return Config.Default.Active; }}
@@ -52,7 +52,7 @@ namespace OutlookAddIn2010.Class
         {
             return new List<string>( AccList.Keys);
         }
-        internal List<Acc> GetAccAccAccs()
+        internal List<Acc> GetAccs()
         {
             return new List<Acc>(AccList.Values);
         }
@@ -183,7 +183,7 @@ namespace OutlookAddIn2010.Class
         /// <summary>
         /// Takes effect in memory only, until Save is called.
         /// </summary>
-        public void UpdatePagLen(long len)
+        public void UpdatePageLen(long len)
         {
             Config.Default.MailListCount = len;
         }

@@ -82,7 +82,7 @@ namespace OutlookAddIn2010.Dialog
             for (int i = 0; i < List.Count; i++)
             {
                 SubjectLabel.Text = List[i]["subject"];
-                await Acc.DownloadMaillAsync(Acc.DownloadEmlDir, List[i]["uid"], (file) =>
+                await Acc.DownloadMailAsync(Acc.DownloadEmlDir, List[i]["uid"], (file) =>
                 {
                     if (IsClosed || file == null)
                     {

@@ -14,13 +14,13 @@ namespace OutlookAddIn2010.Dialog
         private string Path { get; set; }
         private Action<string> OkCB { get; set; }
         private Action<string, bool> OkCB_ask { get; set; }
-        private Action CancelcCB { get; set; }
+        private Action CancelCB { get; set; }
 
         /// <summary>
         /// Callback form of the dialog: the ask-again checkbox stays hidden and OkCB receives only
         /// the chosen path.
         /// </summary>
-        public OutlookSaveFolderForm(UsersControl uControl, Action<string> OkCB, Action CancelcCB = null)
+        public OutlookSaveFolderForm(UsersControl uControl, Action<string> OkCB, Action CancelCB = null)
         {
             InitializeComponent();
             AppTheme.UseTheme(this);
@@ -29,13 +29,13 @@ namespace OutlookAddIn2010.Dialog
             Path = uControl.FolderPath;
             InitTreeView();
             this.OkCB = OkCB;
-            this.CancelcCB = CancelcCB;
+            this.CancelCB = CancelCB;
         }
         /// <summary>
         /// Ask form of the dialog: the checkbox is shown, starts from uControl.IsAskImportDir, and
         /// its state at confirm time is passed to the callback with the path.
         /// </summary>
-        public OutlookSaveFolderForm(UsersControl uControl, Action<string, bool> OkCB, Action CancelcCB = null)
+        public OutlookSaveFolderForm(UsersControl uControl, Action<string, bool> OkCB, Action CancelCB = null)
         {
             InitializeComponent();
             AppTheme.UseTheme(this);
@@ -45,7 +45,7 @@ namespace OutlookAddIn2010.Dialog
             Path = uControl.FolderPath;
             InitTreeView();
             OkCB_ask = OkCB;
-            this.CancelcCB = CancelcCB;
+            this.CancelCB = CancelCB;
         }
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace OutlookAddIn2010.Dialog
 
         private void CancelSaveASButton_Click(object sender, EventArgs e)
         {
-            CancelcCB?.Invoke();
+            CancelCB?.Invoke();
             Close();
         }
 

@@ -128,14 +128,14 @@ namespace OutlookAddIn2010.Langeuage
             }
 
             Size controlOldSize = control.Size;
-            Point controlOldLocaity = control.Location;
+            Point controlOldLocation = control.Location;
             
             // ApplyResources also writes size and location from the resources. Restoring them
             // keeps the current layout and changes only the text and other values.
             rm.ApplyResources(control, control.Name);
 
             control.Size = controlOldSize;
-            control.Location = controlOldLocaity;
+            control.Location = controlOldLocation;
 
             // Menu items are not in Controls, so menus need their own walk.
             if (control.GetType().ToString() == "System.Windows.Forms.MenuStrip")
