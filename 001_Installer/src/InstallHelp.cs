@@ -238,17 +238,16 @@ namespace Installer
                     $@"{sid}\Software\Microsoft\Office\Outlook\AddIns\{app}"
                 );
 
-                // This only reads and deletes nothing. It returns the data of the last value whose
-                // name ends with "\{app}.vsto" (else "/{app}.vsto"), and that data is then used as a
-                // subkey name under SolutionMetadata. The leading separator keeps another add-in
-                // such as "MyOutlookAddIn1.vsto" from matching. It must run before the value-name
-                // deletions below remove that pointer.
-                var regFile = DeleteRegSearchValue(
+                // The data of the last value whose name ends with "\{app}.vsto" (else "/{app}.vsto")
+                // is used as a subkey name under SolutionMetadata. The leading separator keeps
+                // another add-in such as "MyOutlookAddIn1.vsto" from matching. It must be read
+                // before the value-name deletions below remove that pointer.
+                var regFile = GetRegSearchValue(
                     reg,
                     $@"{sid}\Software\Microsoft\VSTO\SolutionMetadata",
                     $@"\{app}.vsto",
                     "EndsWith"
-                ) ?? DeleteRegSearchValue(
+                ) ?? GetRegSearchValue(
                     reg,
                     $@"{sid}\Software\Microsoft\VSTO\SolutionMetadata",
                     $@"/{app}.vsto",
@@ -315,7 +314,7 @@ namespace Installer
             parentRkey?.Close();
         }
 
-        private void DeleteRegKey_SearchName(RegistryKey registryKey, string regPath, string keyNameO, string keyNameValue, string option)
+        private void DeleteRegKey_SearchName(RegistryKey registryKey, string regPath, string keyName, string keyNameValue, string option)
         {
             var regKey = registryKey.OpenSubKey(regPath, true);
 
@@ -333,7 +332,7 @@ namespace Installer
 
                         // The cast throws for a non-string value. The catch sits outside the loop,
                         // so one such subkey ends the scan of the remaining ones.
-                        var keyValue = (string)regSubkey.GetValue(keyNameO);
+                        var keyValue = (string)regSubkey.GetValue(keyName);
 
                         if (!string.IsNullOrEmpty(keyValue) && !string.IsNullOrWhiteSpace(keyValue.Trim()))
                         {
@@ -431,7 +430,7 @@ namespace Installer
             }
         }
 
-        private string DeleteRegSearchValue(RegistryKey registryKey, string regPath, string value, string option)
+        private string GetRegSearchValue(RegistryKey registryKey, string regPath, string value, string option)
         {
             string regvalue = null;
 
@@ -447,25 +446,25 @@ namespace Installer
                     {
                         if (!string.IsNullOrEmpty(name) && !string.IsNullOrWhiteSpace(name.Trim()))
                         {
-                            bool isDelete = false;
+                            bool isMatch = false;
 
                             switch (option)
                             {
                                 case "StartsWith":
                                     if (name.StartsWith($"{value}"))
                                     {
-                                        isDelete = true;
+                                        isMatch = true;
                                     }
                                     break;
                                 case "EndsWith":
                                     if (name.EndsWith($"{value}"))
                                     {
-                                        isDelete = true;
+                                        isMatch = true;
                                     }
                                     break;
                             }
 
-                            if (isDelete)
+                            if (isMatch)
                             {
                                 // When several names match, the last one wins.
                                 regvalue = regKey.GetValue(name).ToString();

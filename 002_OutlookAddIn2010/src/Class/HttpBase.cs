@@ -533,7 +533,7 @@ namespace OutlookAddIn2010.Class
         internal async Task<int> GetSearchDateRange()
         {
             // 设置默认值
-            int num = Config.Default.SearchDateRange;
+            int searchDateRange = Config.Default.SearchDateRange;
             try
             {
                 var response = await PostAsync(
@@ -549,12 +549,12 @@ namespace OutlookAddIn2010.Class
 
                     if (result.Property("searchDateRange") != null)
                     {
-                        if (int.TryParse(result["searchDateRange"].ToString(), out int re))
-                            num = re;
+                        if (int.TryParse(result["searchDateRange"].ToString(), out int range))
+                            searchDateRange = range;
                     }                    
                 }
 
-                return num;
+                return searchDateRange;
             }
             catch (PluginException.ServerTransferException)
             {
@@ -565,7 +565,7 @@ namespace OutlookAddIn2010.Class
                 MaLog.Log(ex.Message);
                 MaLog.Log(ex.StackTrace);
 
-                return num;
+                return searchDateRange;
             }
         }
 

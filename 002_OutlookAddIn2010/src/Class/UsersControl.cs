@@ -23,13 +23,13 @@ namespace OutlookAddIn2010.Class
         /// </summary>
         public RDOSession GetRDOSession(bool isTemp = false)
         {
-            var produc = OutlookAddIn2010.Redemption.RedemptionLoader.new_RDOSession();
+            var session = OutlookAddIn2010.Redemption.RedemptionLoader.new_RDOSession();
             if (!isTemp)
             {
                 var app = new Microsoft.Office.Interop.Outlook.Application();
-                produc.MAPIOBJECT = app.Session.MAPIOBJECT;
+                session.MAPIOBJECT = app.Session.MAPIOBJECT;
             }
-            return produc;
+            return session;
         }
         public string FolderPath => Config.Default.Folder;
         public bool IsAskImportDir => Config.Default.IS_ASK_IMPORT_DIR;
@@ -75,24 +75,23 @@ namespace OutlookAddIn2010.Class
         {
             FromConfigToAcc();
             var rdoSession = GetRDOSession();
-            // has stays true only when no open store is named STORE_NAME, meaning the archive
-            // store still has to be created.
-            var has = true;
-            foreach (RDOStore a in rdoSession.Stores)
+            // The archive store still has to be created when no open store is named STORE_NAME.
+            var storeMissing = true;
+            foreach (RDOStore openStore in rdoSession.Stores)
             {
-                if (a.Name == Config.Default.STORE_NAME) has = false;
+                if (openStore.Name == Config.Default.STORE_NAME) storeMissing = false;
             }
-            if (has) {
+            if (storeMissing) {
                 // STORE_DIR is appended to the LocalApplicationData path by plain concatenation,
                 // so it must start with a path separator.
                 var store = rdoSession.Stores.AddPSTStore(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + Config.Default.STORE_DIR, 2);
                 store.Name = Config.Default.STORE_NAME;
-                var ha = true;
+                var folderMissing = true;
                 foreach (RDOFolder folder in store.IPMRootFolder.Folders)
                 {
-                    if (Config.Default.STORE_FOLDER == folder.Name) ha = false;
+                    if (Config.Default.STORE_FOLDER == folder.Name) folderMissing = false;
                 }
-                if (ha)
+                if (folderMissing)
                 {
                     store.IPMRootFolder.Folders.Add(Config.Default.STORE_FOLDER);
                     // Folder is set only when the archive folder is created here. For store "A"

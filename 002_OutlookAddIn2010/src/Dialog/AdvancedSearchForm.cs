@@ -410,13 +410,13 @@ namespace OutlookAddIn2010.Dialog
         private void StartDatePicker_ValueChanged(object sender, EventArgs e)
         {
             this.StartDateLabel.Text = this.StartDatePicker.Value.ToString("yyyy-MM-dd");
-            var minDate = this.StartDatePicker.Value.AddMonths(6);
+            var latestEnd = this.StartDatePicker.Value.AddMonths(6);
             if (this.EndDatePicker.Value.AddMonths(-6).CompareTo(this.StartDatePicker.Value) > 0)
             {
                 // This assignment raises EndDatePicker_ValueChanged. There the end minus six
                 // months is never later than the new start, so the two handlers don't keep
                 // resetting each other.
-                this.EndDatePicker.Value = minDate;
+                this.EndDatePicker.Value = latestEnd;
             }
         }
 
@@ -425,10 +425,10 @@ namespace OutlookAddIn2010.Dialog
             this.EndDateLabel.Text = this.EndDatePicker.Value.ToString("yyyy-MM-dd");
             // The end-side rule mirrors the start-side one. Moving the end more than six months
             // past the start drags the start forward to the end minus six months.
-            var maxDate = this.EndDatePicker.Value.AddMonths(-6);
-            if (maxDate.CompareTo(this.StartDatePicker.Value) > 0)
+            var earliestStart = this.EndDatePicker.Value.AddMonths(-6);
+            if (earliestStart.CompareTo(this.StartDatePicker.Value) > 0)
             {
-                this.StartDatePicker.Value = maxDate;
+                this.StartDatePicker.Value = earliestStart;
             }
         }
 

@@ -153,9 +153,9 @@ namespace OutlookAddIn2010.Dialog
                 };
                 if (Folder.Folders.Count > 0)
                 {
-                    foreach (RDOFolder ResFolder in Folder.Folders)
+                    foreach (RDOFolder childFolder in Folder.Folders)
                     {
-                        TreeNode childFolderNode = CreateFolderNode(Store, ResFolder);
+                        TreeNode childFolderNode = CreateFolderNode(Store, childFolder);
                         if (childFolderNode != null)
                         {
                             folderNode.Nodes.Add(childFolderNode);

@@ -232,7 +232,7 @@ namespace OutlookAddIn2010.Langeuage
             }
             if (cBox.Items.Count > 0)
             {
-                string fix = "";
+                string suffix = "";
 
 
                 for (int index = 0; index < cBox.Items.Count; index++)
@@ -241,12 +241,12 @@ namespace OutlookAddIn2010.Langeuage
 
                     if (index > 0)
                     {
-                        fix = index.ToString();
+                        suffix = index.ToString();
                     }
 
                     // The keys are Name.Items, Name.Items1, Name.Items2 and so on, one for each
                     // existing item.
-                    cBox.Items[index] = rm.GetString($"{cBox.Name}.Items{fix}");
+                    cBox.Items[index] = rm.GetString($"{cBox.Name}.Items{suffix}");
 
                 }
             }

@@ -323,29 +323,29 @@ namespace OutlookAddIn2010.Theme
             }
 
             Control control = button.Parent;
-            List<Button> s = new List<Button>();
+            List<Button> tabButtons = new List<Button>();
             string[] ControlNames = new string[] { "LoginTypeButton", "OAuthLoginTypeButton" };
             foreach (Control c in control.Controls)
             {
                 if (ControlNames.Contains(c.Name))
                 {
-                    s.Add((Button)c);
+                    tabButtons.Add((Button)c);
                 }
             }
 
             // The clicked button is marked active. Every other button in the pair has its flags
             // cleared and goes back to the plain image.
-            foreach (Button button2 in s)
+            foreach (Button tabButton in tabButtons)
             {
-                if (button2.Name == button.Name)
+                if (tabButton.Name == button.Name)
                 {
-                    ((List<string>)button2.Tag).Add("active");
-                    button2.BackgroundImage = Properties.Resources.top_1;
+                    ((List<string>)tabButton.Tag).Add("active");
+                    tabButton.BackgroundImage = Properties.Resources.top_1;
                 }
                 else
                 {
-                    ((List<string>)button2.Tag).Clear();
-                    button2.BackgroundImage = Properties.Resources.top_2;
+                    ((List<string>)tabButton.Tag).Clear();
+                    tabButton.BackgroundImage = Properties.Resources.top_2;
                 }
             }
         }
