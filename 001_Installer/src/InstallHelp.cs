@@ -400,13 +400,13 @@ namespace Installer
                             switch (option)
                             {
                                 case "StartsWith":
-                                    if (name.StartsWith($"{value}"))
+                                    if (name.StartsWith(value))
                                     {
                                         isDelete = true;
                                     }
                                     break;
                                 case "EndsWith":
-                                    if (name.EndsWith($"{value}"))
+                                    if (name.EndsWith(value))
                                     {
                                         isDelete = true;
                                     }
@@ -451,13 +451,13 @@ namespace Installer
                             switch (option)
                             {
                                 case "StartsWith":
-                                    if (name.StartsWith($"{value}"))
+                                    if (name.StartsWith(value))
                                     {
                                         isMatch = true;
                                     }
                                     break;
                                 case "EndsWith":
-                                    if (name.EndsWith($"{value}"))
+                                    if (name.EndsWith(value))
                                     {
                                         isMatch = true;
                                     }

@@ -60,8 +60,6 @@ namespace OutlookAddIn2010.Class
         public static string DecryptByAES(string input, string key,string iv)
         {
             byte[] bytes = HexStringToByteArray(input);
-            byte[] btKey = Encoding.UTF8.GetBytes(key.Substring(0, 32));
-
 
             using (AesCryptoServiceProvider aes = new AesCryptoServiceProvider())
             {
@@ -122,7 +120,7 @@ namespace OutlookAddIn2010.Class
             s = s.Replace(" ", "");
             byte[] buffer = new byte[s.Length / 2];
             for (int i = 0; i < s.Length; i += 2)
-                buffer[i / 2] = (byte)Convert.ToByte(s.Substring(i, 2), 16);
+                buffer[i / 2] = Convert.ToByte(s.Substring(i, 2), 16);
 
             return buffer;
         }

@@ -594,9 +594,7 @@ namespace OutlookAddIn2010.Class
                 dic.Add(new KeyValuePair<string, string>(item.Key, item.Value));
             }
 
-            var content_ = new FormUrlEncodedContent(dic);
-
-            var response = await PostAsync(content_, cancellationToken);
+            var response = await PostAsync(new FormUrlEncodedContent(dic), cancellationToken);
             
             if (response.IsSuccessStatusCode)
             {
@@ -658,9 +656,7 @@ namespace OutlookAddIn2010.Class
                 dic.Add(new KeyValuePair<string, string>(item.Key, item.Value));
             }
 
-            var content_ = new FormUrlEncodedContent(dic);
-
-            var response = await PostAsync(content_, cancellationToken, "/sources/load_id/0");
+            var response = await PostAsync(new FormUrlEncodedContent(dic), cancellationToken, "/sources/load_id/0");
 
             if (response.IsSuccessStatusCode)
             {

@@ -193,7 +193,7 @@ namespace OutlookAddIn2010.Dialog
         private void AttachmentSizeTextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
             // 只允许输入整数
-            if((e.KeyChar<48|e.KeyChar>57)&(e.KeyChar!=8))
+            if ((e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
             }
@@ -392,12 +392,12 @@ namespace OutlookAddIn2010.Dialog
             // Clicking the date label forwards a message straight to the picker's window handle,
             // so the label text acts as the way into the picker. Reading Handle creates the
             // picker's window if it doesn't exist yet.
-            SendMessage(this.StartDatePicker.Handle, 0x0104, (IntPtr)0x0028, IntPtr.Zero);
+            SendMessage(this.StartDatePicker.Handle, 0x0104, (IntPtr)Keys.Down, IntPtr.Zero);
         }
 
         private void EndDateLabel_Click(object sender, EventArgs e)
         {
-            SendMessage(this.EndDatePicker.Handle, 0x0104, (IntPtr)0x0028, IntPtr.Zero); 
+            SendMessage(this.EndDatePicker.Handle, 0x0104, (IntPtr)Keys.Down, IntPtr.Zero); 
 
         }
 

@@ -107,7 +107,7 @@ namespace OutlookAddIn2010.Dialog
                     // of a plain cancel.
                     IsPermissionChanged = true;
                     System.Windows.Forms.MessageBox.Show($"{Langeuage.Lang.CancelDownload}!\n{Langeuage.Lang.PermissionsHaveChangedAndTheWindowWillBeReorganized}");
-                    DoInvoke(new Action(Close));
+                    DoInvoke(Close);
                 });
 
                 // Cancel takes effect only after the current message's download and callback
@@ -131,13 +131,13 @@ namespace OutlookAddIn2010.Dialog
             {
                 AutoReset = true,
             };
-            Timer.Elapsed += new ElapsedEventHandler((_sender, _e) =>
+            Timer.Elapsed += (_sender, _e) =>
             {
                 try
                 {
                     if (Visible)
                     {
-                        DoInvoke(new Action(() =>
+                        DoInvoke(() =>
                         {
                             // Once every item is counted, the timer stops itself and the button
                             // changes to End.
@@ -147,9 +147,9 @@ namespace OutlookAddIn2010.Dialog
                                 SubjectLabel.Text = "";
                                 CancelDowloadButton.Text = Langeuage.Lang.End;
                             }
-                            DownloadCountLabel.Text = $"{Langeuage.Lang.DownloadProgress}  {DownloadCountProgressBar.Value.ToString()} / {List.Count}";
+                            DownloadCountLabel.Text = $"{Langeuage.Lang.DownloadProgress}  {DownloadCountProgressBar.Value} / {List.Count}";
                             ProgressCB(DownloadCountLabel.Text);
-                        }));
+                        });
                     }
                 }
                 catch (Exception ex)
@@ -157,7 +157,7 @@ namespace OutlookAddIn2010.Dialog
                     Class.MaLog.Log(ex.Message);
                     Class.MaLog.Log(ex.StackTrace);
                 }
-            });
+            };
             Timer.Start();
         }
 

@@ -18,7 +18,7 @@ namespace OutlookAddIn2010.Dialog
             get
             {
                 System.Windows.Forms.CreateParams cp = base.CreateParams;
-                if (DisabledClose == true)
+                if (DisabledClose)
                 {
                     cp.ClassStyle = cp.ClassStyle | CP_NOCLOSE_BUTTON;
                 }
