@@ -33,15 +33,15 @@ namespace OutlookAddIn2010.Class
             var fileDict = new Dictionary<int,string>();
             foreach (var file in files)
             {
-                DateTime r;
-                if (DateTime.TryParseExact(Path.GetFileNameWithoutExtension(file), "yyyy_MM_dd", null,System.Globalization.DateTimeStyles.None, out r))
+                DateTime date;
+                if (DateTime.TryParseExact(Path.GetFileNameWithoutExtension(file), "yyyy_MM_dd", null,System.Globalization.DateTimeStyles.None, out date))
                 {
                     // An eight-digit yyyyMMdd integer sorts in calendar order.
                     var now = int.Parse(DateTime.Now.ToString("yyyyMMdd"));
-                    var has = int.Parse(r.ToString("yyyyMMdd"));
-                    if (now >= has)
+                    var day = int.Parse(date.ToString("yyyyMMdd"));
+                    if (now >= day)
                     {
-                        fileDict.Add(has,file);
+                        fileDict.Add(day,file);
                     }
 
                 }
