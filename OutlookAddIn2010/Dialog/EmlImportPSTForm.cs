@@ -2,7 +2,6 @@ using OutlookAddIn2010.Theme;
 using Redemption;
 using System;
 using System.Collections.Generic;
-using System.Timers;
 using System.Windows.Forms;
 
 namespace OutlookAddIn2010.Dialog
