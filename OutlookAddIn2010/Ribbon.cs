@@ -229,15 +229,18 @@ namespace OutlookAddIn2010
             var zipFile = Config.Default.OAUTH_DIR + @"\OAuth.zip";
 
             // The archive is deleted after extraction, so it unpacks only once. Files left from an
-            // earlier extraction are overwritten, so an archive placed again unpacks too. If
+            // earlier extraction are overwritten, so an archive placed again unpacks too. As with
+            // ExtractToDirectory, an entry that would land outside the folder throws. If
             // extraction throws, the zip stays in place.
             if (File.Exists(zipFile))
             {                
+                var dir = Path.GetFullPath(Config.Default.OAUTH_DIR);
                 using (var zip = ZipFile.OpenRead(zipFile))
                 {
                     foreach (var entry in zip.Entries)
                     {
-                        var file = Path.Combine(Config.Default.OAUTH_DIR, entry.FullName);
+                        var file = Path.GetFullPath(Path.Combine(dir, entry.FullName));
+                        if (!file.StartsWith(dir + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase)) throw new IOException(entry.FullName);
                         Directory.CreateDirectory(Path.GetDirectoryName(file));
                         if (entry.Name != "") entry.ExtractToFile(file, true);
                     }
