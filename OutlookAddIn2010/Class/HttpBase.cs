@@ -47,7 +47,7 @@ namespace OutlookAddIn2010.Class
             // every connection in the Outlook process, not just this client. Only certificates
             // with no policy errors are accepted.
             ServicePointManager.ServerCertificateValidationCallback = delegate (
-                object c, X509Certificate e, X509Chain o, System.Net.Security.SslPolicyErrors p) { return p == System.Net.Security.SslPolicyErrors.None; };
+                object sender, X509Certificate certificate, X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors) { return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None; };
 
             // This replaces the allowed protocol set rather than adding to it, so only TLS 1.2 is
             // negotiated process-wide.
