@@ -70,7 +70,7 @@ namespace OutlookAddIn2010.Dialog
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "EmlImportPSTForm";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.EmlDownloadForm_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.EmlImportPSTForm_FormClosed);
             this.ResumeLayout(false);
             this.PerformLayout();
 

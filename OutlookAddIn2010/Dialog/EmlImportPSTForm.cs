@@ -45,7 +45,7 @@ namespace OutlookAddIn2010.Dialog
             DownloadCountLabel.Text = $"{Langeuage.Lang.DownloadProgress}  0 / {List.Count}";
         }
 
-        private void EmlDownloadForm_FormClosed(object sender, FormClosedEventArgs e)
+        private void EmlImportPSTForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Set first so that a download still in flight skips importing and DoInvoke stops
             // touching the form.

@@ -257,7 +257,7 @@ namespace OutlookAddIn2010.Langeuage
         {
             if (grid == null)
             {
-                throw new ArgumentNullException("toolStripItem");
+                throw new ArgumentNullException("grid");
             }
             if (rm == null)
             {
