@@ -372,9 +372,9 @@ namespace OutlookAddIn2010.Dialog
             // apply the fixed six-month limit in their ValueChanged handlers.
             int DateRange = UsersControl.GetInstance().GetActiveAcc().SearchDateRange;
             //添加选择时间范围提示
-            dateTimeTips.SetToolTip(this.StartDateLabel, Lang.StartDate + "\n" + string.Format(Lang.MaxSearchDateRange, DateRange.ToString()));
+            dateTimeTips.SetToolTip(this.StartDateLabel, Lang.StartDate + "\n" + string.Format(Lang.MaxSearchDateRange, DateRange));
 
-            dateTimeTips.SetToolTip(this.EndDateLabel, Lang.EndDate + "\n" + string.Format(Lang.MaxSearchDateRange, DateRange.ToString()));
+            dateTimeTips.SetToolTip(this.EndDateLabel, Lang.EndDate + "\n" + string.Format(Lang.MaxSearchDateRange, DateRange));
         }
 
         private void AdvancedSearchForm_Load(object sender, EventArgs e)

@@ -55,7 +55,6 @@ namespace OutlookAddIn2010.Dialog
         /// </summary>
         private void InitTreeView()
         {
-            var treeView = OutlookSaveFolderTreeView;
             foreach (RDOStore Store in RDOSession.Stores)
             {
                 var storeNode = new TreeNode
@@ -80,7 +79,7 @@ namespace OutlookAddIn2010.Dialog
                     MaLog.Log(ex.StackTrace);
                 }
 
-                treeView.Nodes.Add(storeNode);
+                OutlookSaveFolderTreeView.Nodes.Add(storeNode);
             }
 
             SetSelectedNode();

@@ -51,10 +51,10 @@ namespace OutlookAddIn2010.Dialog
             {
                 Dispose();
             });
-            Process(new Action(delegate
+            Process(delegate
             {
                 if(Visible) this.Invoke(close);
-            }));
+            });
             
         }
     }

@@ -322,10 +322,9 @@ namespace OutlookAddIn2010.Theme
                 return;
             }
 
-            Control control = button.Parent;
             List<Button> tabButtons = new List<Button>();
             string[] ControlNames = new string[] { "LoginTypeButton", "OAuthLoginTypeButton" };
-            foreach (Control c in control.Controls)
+            foreach (Control c in button.Parent.Controls)
             {
                 if (ControlNames.Contains(c.Name))
                 {
