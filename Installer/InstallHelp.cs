@@ -377,7 +377,7 @@ namespace Installer
         }
 
         /// <summary>
-        /// DeleteRegName_SearchValue for registy, using startsWith and endWith to search for line value
+        /// DeleteRegName_SearchValue for registry, using startsWith and endWith to search for line value
         /// </summary>
         private void DeleteRegName_SearchValue(RegistryKey registryKey, string regPath, string value, string option)
         {

@@ -443,7 +443,7 @@ namespace OutlookAddIn2010.Class
                     }
                     else if (result.Property("rs") != null && result["rs"].ToString() == "FAILED" && result.Property("msg") != null)
                     {
-                        // OAuth is not availiable
+                        // OAuth is not available
                         MaLog.Log(result["msg"].ToString());
                         return null;
                     }

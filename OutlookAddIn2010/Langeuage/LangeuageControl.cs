@@ -252,7 +252,7 @@ namespace OutlookAddIn2010.Langeuage
             }
         }
 
-        //設置ginrdView指定的語言
+        //設置gridView指定的語言
         private static void ApplyResource(DataGridView grid)
         {
             if (grid == null)
